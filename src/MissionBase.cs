@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MissionBase : MonoBehaviour {
+
+    public MissionName m_MissionName;
+}

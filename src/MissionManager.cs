@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class MissionManager : MonoBehaviour {
+
+    public static MissionManager Instance;
+
+    public MissionBase m_MissionNow;
+
+    MissionPanelBase m_Panel;
+    MissionPanelBase m_Pop;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void EnterMission(MissionName Name)
+    {
+        m_MissionNow = new GameObject(Name.ToString()).AddComponent<MissionBase>();
+        m_MissionNow.m_MissionName = Name;
+        WindowManager.Instance.OpenWindow<Window_Common>(WindowName.Window_Common).RefreshName(m_MissionNow);
+    }
+
+    public MissionPanelBase OpenPanel(string Name)
+    {
+        m_Panel = MakePanel(Name);
+        return m_Panel;
+    }
+
+    public MissionPanelBase OpenPop(string Name)
+    {
+        m_Pop = MakePanel(Name);
+        return m_Pop;
+    }
+
+    MissionPanelBase MakePanel(string Name)
+    {
+        MissionPanelBase panel = Object.Instantiate(Resources.Load<GameObject>(Name)).GetComponent<MissionPanelBase>();
+        panel.Init();
+        panel.Open();
+        return panel;
+    }
+
+    public void ClosePanel()
+    {
+        if (m_Panel != null)
+        {
+            m_Panel.Close();
+            m_Panel = null;
+        }
+    }
+
+    public void ClosePop()
+    {
+        if (m_Pop != null)
+        {
+            m_Pop.Close();
+            m_Pop = null;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum SoundName {
+    none,
+    button,
+    bgm,
+    story,
+}

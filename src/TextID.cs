@@ -1,0 +1,33 @@
+/// <summary>
+/// The texts the windows show; the value is the text's row id in Language.txt.
+/// </summary>
+public enum TextID {
+    StartText = 1,
+    BtnYes,
+    BtnCancel,
+    BtnSkip,
+    BtnGetGold,
+    TipTitle,
+    ConnectionFailedTitle,
+    ConnectionFailedContent,
+    CongratulationTitle,
+    CongratulationContent,
+    SpendG,
+    SpendSkip,
+    GoldNotEnough,
+    Reward36G,
+    TrapedTitle,
+    Watch15AGet,
+    AppraiseSendGold,
+    AdEnough,
+    AdNotReady,
+    DeleteSaveContent,
+    BtnConfirmBird,
+    BtnBackToSkip,
+    SettingTitle,
+    LanguageTitle,
+    SoundTitle,
+    Language,
+    BtnsSupportText,
+    BtnRelationText,
+}

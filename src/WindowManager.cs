@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class WindowManager : MonoBehaviour {
+
+    public static WindowManager Instance;
+
+    Dictionary<WindowName, WindowBase> m_Windows = new Dictionary<WindowName, WindowBase>();
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Makes the window from its prefab the first time, then opens it.
+    /// </summary>
+    public T OpenWindow<T>(WindowName Name) where T : WindowBase
+    {
+        T window = GetWindow<T>(Name);
+        if (window == null)
+        {
+            window = Object.Instantiate(Resources.Load<GameObject>(Name.ToString())).GetComponent<T>();
+            window.Init(Name);
+            m_Windows[Name] = window;
+        }
+        window.Open();
+        return window;
+    }
+
+    public T GetWindow<T>(WindowName Name) where T : WindowBase
+    {
+        WindowBase window;
+        m_Windows.TryGetValue(Name, out window);
+        return window as T;
+    }
+}

@@ -1,0 +1,2 @@
+public class Window_AlreadyBuyTip : WindowBase {
+}
