@@ -133,12 +133,16 @@ public class Window_Illustration : MissionPanelBase {
 
         m_isChatOver = false;
 
-        // On the last image a click closes only while a subtitle id is left; otherwise the window
-        // stays open.
+        // On the last image a click shows the next subtitle while one is left, and closes the
+        // window once none is left.
         if (m_NowIndex >= m_IllustrationImage.Length - 1)
         {
             string t_SubtitleID = getSubtitleText();
             if (t_SubtitleID != null && t_SubtitleID.Length > 0)
+            {
+                SetContentText();
+            }
+            else
             {
                 Close();
             }
