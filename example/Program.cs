@@ -1,6 +1,5 @@
-// The host's part, played in place of the Unity player: it loads the scene (a GameObject with the game's
-// GameManager), runs frames, and turns each typed command into a call, a tap or a wait; then it prints the
-// shown objects of the game.
+// The host's part, in place of the Unity player: it loads the scene (a GameObject with the game's
+// GameManager), runs frames, turns each typed command into a call, a tap or a wait, and prints the screen.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -8,6 +7,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
+CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Assembly game = typeof(GameManager).Assembly;
 Host.NewScene();
 new GameObject("GameManager").AddComponent<GameManager>();
@@ -24,15 +24,15 @@ for (string line; (line = Console.ReadLine()) != null;)
     {
         if (words[0] == "call")
         {
-            Call(game.GetType(words[1]) ?? throw new Exception("unknown type " + words[1]), words[2], words.Skip(3).ToArray());
+            Call(game.GetType(words[1]) ?? throw new Exception("unknown type " + words[1]), words[2], words[3..]);
         }
         else if (words[0] == "tap")
         {
-            Host.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+            Host.Tap(float.Parse(words[1]), float.Parse(words[2]));
         }
         else if (words[0] == "wait")
         {
-            for (float t = float.Parse(words[1], CultureInfo.InvariantCulture); t > 0; t -= 0.1f)
+            for (float t = float.Parse(words[1]); t > 0; t -= 0.1f)
             {
                 Host.Frame(Math.Min(t, 0.1f));
             }
@@ -68,11 +68,7 @@ object Arg(Type type, string word)
     {
         return (Action)(() => Console.WriteLine("callback"));
     }
-    if (type.IsEnum)
-    {
-        return Enum.Parse(type, word);
-    }
-    return type.IsSubclassOf(typeof(Component)) ? Shown(type) : Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
+    return type.IsEnum ? Enum.Parse(type, word) : type.IsSubclassOf(typeof(Component)) ? Shown(type) : Convert.ChangeType(word, type);
 }
 
 Component Shown(Type type)
@@ -92,30 +88,23 @@ void Print()
 
 string Fields(object o)
 {
-    return string.Concat(o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
-        .Where(f => f.DeclaringType.Assembly == game).Select(f => " " + f.Name + "=" + Show(f.GetValue(o))));
+    return string.Concat(o.GetType().GetFields().Where(f => f.DeclaringType.Assembly == game && !f.IsStatic).Select(f => " " + f.Name + "=" + Show(f.GetValue(o))));
 }
 
-// A Text as its text, any other part as on or off, with where it has been moved, turned, scaled or faded.
+// A Text as its text, any other part as on or off, and where it was moved, turned, scaled or faded.
 string Show(object value)
 {
     GameObject go = value is Component c ? c.gameObject : value as GameObject;
     if (go == null)
     {
         return value is Array a ? "[" + string.Join(",", a.Cast<object>().Select(Show)) + "]"
-            : value != null && value.GetType().Assembly == game && !value.GetType().IsEnum ? "{" + Fields(value).Trim() + "}" : value?.ToString();
+            : value is IllustrationImage ? "{" + Fields(value).Trim() + "}" : value?.ToString();
     }
-    if (!go.activeInHierarchy)
+    if (!go.activeInHierarchy || value is Text)
     {
-        return "off";
-    }
-    if (value is Text text)
-    {
-        return "\"" + text.text + "\"";
+        return go.activeInHierarchy ? "\"" + ((Text)value).text + "\"" : "off";
     }
     RectTransform t = (RectTransform)go.transform;
-    float alpha = go.GetComponent<Graphic>()?.color.a ?? 1;
-    Vector2 p = new Vector2(t.position.x + t.anchoredPosition.x, t.position.y + t.anchoredPosition.y);
-    bool moved = p.x != Screen.width / 2 || p.y != Screen.height / 2 || t.localEulerAngles.z != 0 || t.localScale.x != 1 || alpha != 1;
-    return moved ? $"on{p}/angle {t.localEulerAngles.z:0}/scale {t.localScale.x:0.##}/alpha {alpha:0.##}" : "on";
+    string at = $"({t.position.x + t.anchoredPosition.x}, {t.position.y})/angle {t.localEulerAngles.z:0}/scale {t.localScale.x:0.##}/alpha {go.GetComponent<Graphic>().color.a:0.##}";
+    return at == "(640, 360)/angle 0/scale 1/alpha 1" ? "on" : "on" + at;
 }

@@ -23,29 +23,10 @@ public static class GameDataManager {
         }
     }
 
-    public static int AdCount
-    {
-        get { return PlayerPrefs.GetInt("AdCount"); }
-        set { PlayerPrefs.SetInt("AdCount", value); }
-    }
-
-    public static bool IsAppraise
-    {
-        get { return PlayerPrefs.GetInt("IsAppraise") == 1; }
-        set { PlayerPrefs.SetInt("IsAppraise", value ? 1 : 0); }
-    }
-
-    public static bool IsOpenSound
-    {
-        get { return PlayerPrefs.GetInt("IsOpenSound", 1) == 1; }
-        set { PlayerPrefs.SetInt("IsOpenSound", value ? 1 : 0); }
-    }
-
-    public static int Language
-    {
-        get { return PlayerPrefs.GetInt("Language", 1); }
-        set { PlayerPrefs.SetInt("Language", value); }
-    }
+    public static int AdCount { get { return PlayerPrefs.GetInt("AdCount"); } set { PlayerPrefs.SetInt("AdCount", value); } }
+    public static bool IsAppraise { get { return PlayerPrefs.GetInt("IsAppraise") == 1; } set { PlayerPrefs.SetInt("IsAppraise", value ? 1 : 0); } }
+    public static bool IsOpenSound { get { return PlayerPrefs.GetInt("IsOpenSound", 1) == 1; } set { PlayerPrefs.SetInt("IsOpenSound", value ? 1 : 0); } }
+    public static int Language { get { return PlayerPrefs.GetInt("Language", 1); } set { PlayerPrefs.SetInt("Language", value); } }
 
     public static bool GetOpreationData(string Name)
     {

@@ -23,14 +23,12 @@ public class MissionManager : MonoBehaviour {
 
     public MissionPanelBase OpenPanel(string Name)
     {
-        m_Panel = MakePanel(Name);
-        return m_Panel;
+        return m_Panel = MakePanel(Name);
     }
 
     public MissionPanelBase OpenPop(string Name)
     {
-        m_Pop = MakePanel(Name);
-        return m_Pop;
+        return m_Pop = MakePanel(Name);
     }
 
     MissionPanelBase MakePanel(string Name)

@@ -30,8 +30,6 @@ public class WindowManager : MonoBehaviour {
 
     public T GetWindow<T>(WindowName Name) where T : WindowBase
     {
-        WindowBase window;
-        m_Windows.TryGetValue(Name, out window);
-        return window as T;
+        return m_Windows.GetValueOrDefault(Name) as T;
     }
 }

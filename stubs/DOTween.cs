@@ -18,8 +18,6 @@ namespace DG.Tweening
 
         public static Sequence Sequence() => new Sequence();
 
-        public static void KillAll() => m_Tweens.Clear();
-
         // A tween made during this step plays from the next one.
         internal static void Step(float seconds)
         {
@@ -36,30 +34,20 @@ namespace DG.Tweening
 
     public class Tween
     {
+        // m_Time is -1 until the tween first runs.
         internal float m_Duration, m_Time = -1;
-        internal bool m_Playing = true, m_Backwards, m_Started, m_AutoKill = true;
+        internal bool m_Playing = true, m_Backwards, m_AutoKill = true;
         internal object m_Target;
         internal Action m_OnComplete, m_OnRewind;
 
-        internal Tween()
-        {
-            DOTween.m_Tweens.Add(this);
-        }
+        internal Tween() => DOTween.m_Tweens.Add(this);
 
-        // The start value is taken when the tween first runs.
         internal void Seek(float time)
         {
-            if (!m_Started)
-            {
-                m_Started = true;
-                Begin();
-            }
             float last = m_Time;
             m_Time = Math.Clamp(time, 0, m_Duration);
             Apply(last);
         }
-
-        internal virtual void Begin() { }
 
         internal virtual void Apply(float last) { }
 
@@ -102,27 +90,25 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        Action m_Begin;
+        Func<Action<float>> m_Start;
         Action<float> m_Apply;
 
-        internal Tweener(object target, float duration, Action begin, Action<float> apply)
+        // start takes the start value when the tween first runs, and gives what sets the value at each point.
+        internal Tweener(object target, float duration, Func<Action<float>> start)
         {
             m_Target = target;
             m_Duration = duration;
-            m_Begin = begin;
-            m_Apply = apply;
+            m_Start = start;
         }
 
-        internal override void Begin() => m_Begin();
-
-        internal override void Apply(float last) => m_Apply(m_Duration > 0 ? m_Time / m_Duration : 1);
+        internal override void Apply(float last) => (m_Apply ??= m_Start())(m_Duration > 0 ? m_Time / m_Duration : 1);
     }
 
     // One timeline: tweens from their start times, callbacks when the time passes theirs.
     public class Sequence : Tween
     {
-        List<(float, Tween)> m_Parts = new List<(float, Tween)>();
-        List<(float, Action)> m_Callbacks = new List<(float, Action)>();
+        List<(float At, Tween Tween)> m_Parts = new List<(float, Tween)>();
+        List<(float At, Action Callback)> m_Callbacks = new List<(float, Action)>();
 
         public Sequence Append(Tween t) => Insert(m_Duration, t);
 
@@ -148,13 +134,13 @@ namespace DG.Tweening
 
         internal override void Apply(float last)
         {
-            foreach ((float at, Tween t) in m_Parts.Where(p => m_Time >= p.Item1 || p.Item2.m_Started))
+            foreach (var p in m_Parts.Where(p => m_Time >= p.At || p.Tween.m_Time >= 0))
             {
-                t.Seek(m_Time - at);
+                p.Tween.Seek(m_Time - p.At);
             }
-            foreach ((float at, Action callback) in m_Callbacks.Where(c => last < c.Item1 && c.Item1 <= m_Time))
+            foreach (var c in m_Callbacks.Where(c => last < c.At && c.At <= m_Time))
             {
-                callback();
+                c.Callback();
             }
         }
     }
@@ -202,31 +188,27 @@ namespace DG.Tweening
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            Vector3 from = default;
-            return new Tweener(target, duration, () => from = target.localEulerAngles, f => target.localEulerAngles = Lerp(from, endValue, f));
+            return new Tweener(target, duration, () => { Vector3 from = target.localEulerAngles; return f => target.localEulerAngles = Lerp(from, endValue, f); });
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = default;
-            return new Tweener(target, duration, () => from = target.localScale, f => target.localScale = Lerp(from, endValue, f));
+            return new Tweener(target, duration, () => { Vector3 from = target.localScale; return f => target.localScale = Lerp(from, endValue, f); });
         }
 
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            float from = 0;
-            return new Tweener(target, duration, () => from = target.color.a, f => target.color = new Color { a = Lerp(from, endValue, f) });
+            return new Tweener(target, duration, () => { float from = target.color.a; return f => target.color = new Color { a = Lerp(from, endValue, f) }; });
         }
 
         public static Tweener DOText(this Text target, string endValue, float duration)
         {
-            return new Tweener(target, duration, () => { }, f => target.text = endValue.Substring(0, (int)Math.Round(endValue.Length * f)));
+            return new Tweener(target, duration, () => f => target.text = endValue.Substring(0, (int)Math.Round(endValue.Length * f)));
         }
 
         public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration)
         {
-            float from = 0;
-            return new Tweener(target, duration, () => from = target.anchoredPosition.x, f => target.anchoredPosition = new Vector2(Lerp(from, endValue, f), target.anchoredPosition.y));
+            return new Tweener(target, duration, () => { float from = target.anchoredPosition.x; return f => target.anchoredPosition = new Vector2(Lerp(from, endValue, f), target.anchoredPosition.y); });
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): only the members the game calls, plus Host, which plays
-// the Unity player's part (scene, frames, taps) for example/ and the tests. Nothing is drawn or heard.
+// Stand-in for the Unity engine (UnityEngine): the members the game calls, and Host, the Unity player's
+// part (scene, frames, taps) for example/ and the tests. Nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,12 +30,10 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)m_Components[0];
-        public bool activeSelf => m_Active;
         public bool activeInHierarchy => m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => m_Active = value;
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
-        public T[] GetComponents<T>() => m_Components.OfType<T>().ToArray();
+        public T GetComponent<T>() => m_Components.OfType<T>().FirstOrDefault();
 
         public Component AddComponent(Type type)
         {
@@ -146,17 +144,8 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying;
 
-        public void Play()
-        {
-            isPlaying = true;
-            Console.WriteLine("music " + clip.name);
-        }
-
-        public void Pause()
-        {
-            isPlaying = false;
-            Console.WriteLine("music paused");
-        }
+        public void Play() { isPlaying = true; Console.WriteLine("music " + clip.name); }
+        public void Pause() { isPlaying = false; Console.WriteLine("music paused"); }
 
         public void PlayOneShot(AudioClip clip) => Console.WriteLine("sound " + clip.name);
     }
@@ -170,9 +159,8 @@ namespace UnityEngine
         public static void DeleteAll() => m_Ints.Clear();
     }
 
-    // Resources/ in the output folder. A prefab is the MonoBehaviour named like the file, its public fields
-    // read from <path>.json; each part the file leaves out is made as a child UI object: a blank Image (the
-    // art), or a Text for a Text. A part the file gives as an object takes its fields from it, and "active".
+    // Resources/ in the output folder. A prefab is the MonoBehaviour named like the file, its fields read
+    // from <path>.json; a part (blank Image, or Text) is made for each, with its fields and "active" if given.
     public static class Resources
     {
         static JsonSerializerOptions m_Json = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
@@ -253,7 +241,6 @@ namespace UnityEngine
         }
     }
 
-    // The Unity player's part: the scene, its frames and the taps.
     public static class Host
     {
         public static List<Component> All = new List<Component>();
@@ -261,7 +248,7 @@ namespace UnityEngine
         public static void NewScene()
         {
             All.Clear();
-            DG.Tweening.DOTween.KillAll();
+            DG.Tweening.DOTween.m_Tweens.Clear();
             PlayerPrefs.DeleteAll();
         }
 
