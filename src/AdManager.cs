@@ -10,9 +10,7 @@ public class AdManager : MonoBehaviour {
         Instance = this;
     }
 
-    /// <summary>
-    /// Calls back true only when the ad was watched to its end.
-    /// </summary>
+    // Calls back true only when the ad was watched to its end.
     public void ShowRewardAd(System.Action<bool> Callback)
     {
         Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = delegate (ShowResult result) { Callback(result == ShowResult.Finished); } });

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The save, kept in PlayerPrefs.
-/// </summary>
+// The save, kept in PlayerPrefs.
 public static class GameDataManager {
 
     // Set by the server's answer; no server here.

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The start: makes the managers and the UI root, then shows the start screen with its music.
-/// </summary>
+// The start: makes the managers and the UI root, then shows the start screen with its music.
 public class GameManager : MonoBehaviour {
 
     public static GameManager Instance;

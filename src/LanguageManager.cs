@@ -13,9 +13,7 @@ public class LanguageManager : MonoBehaviour {
         Instance = this;
     }
 
-    /// <summary>
-    /// Loads the saved language's column of Language.txt: a row an id, then a column for each language.
-    /// </summary>
+    // Loads the saved language's column of Language.txt: a row an id, then a column for each language.
     public void GetLanguageInfo()
     {
         foreach (string line in Resources.Load<TextAsset>("Language").text.Split('\n', StringSplitOptions.RemoveEmptyEntries))

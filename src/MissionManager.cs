@@ -41,19 +41,21 @@ public class MissionManager : MonoBehaviour {
 
     public void ClosePanel()
     {
-        if (m_Panel != null)
-        {
-            m_Panel.Close();
-            m_Panel = null;
-        }
+        m_Panel = Close(m_Panel);
     }
 
     public void ClosePop()
     {
-        if (m_Pop != null)
+        m_Pop = Close(m_Pop);
+    }
+
+    // A panel that has closed itself, as a story does, is not closed again.
+    MissionPanelBase Close(MissionPanelBase Panel)
+    {
+        if (Panel != null && Panel.gameObject.activeInHierarchy)
         {
-            m_Pop.Close();
-            m_Pop = null;
+            Panel.Close();
         }
+        return null;
     }
 }

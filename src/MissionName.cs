@@ -1,6 +1,4 @@
-/// <summary>
-/// The levels; a level's name is the text whose id is its value + 3000.
-/// </summary>
+// The levels; a level's name is the text whose id is its value + 3000.
 public enum MissionName {
     Mission1 = 1,
     Mission2,

@@ -1,6 +1,4 @@
-/// <summary>
-/// The texts the windows show; the value is the text's row id in Language.txt.
-/// </summary>
+// The texts the windows show; the value is the text's row id in Language.txt.
 public enum TextID {
     StartText = 1,
     BtnYes,

@@ -12,9 +12,7 @@ public class WindowManager : MonoBehaviour {
         Instance = this;
     }
 
-    /// <summary>
-    /// Makes the window from its prefab the first time, then opens it.
-    /// </summary>
+    // Makes the window from its prefab the first time, then opens it.
     public T OpenWindow<T>(WindowName Name) where T : WindowBase
     {
         T window = GetWindow<T>(Name);

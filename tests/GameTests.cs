@@ -181,7 +181,7 @@ public class GameTests
         cw.ShowAppraiseConfirm(50);
         cw.Btn_CWYes();
         Host.Frame(2.9f);
-        Assert.Equal((false, 0), (store.m_BtnAprise.enabled, GameDataManager.Gold));
+        Assert.Equal((false, true, 0), (store.m_BtnAprise.enabled, Said("open " + AppConst.LikeUrl), GameDataManager.Gold));
         Host.Frame(0.2f);
         Assert.Equal((50, true, false), (GameDataManager.Gold, GameDataManager.IsAppraise, Shown(store.m_BtnAprise)));
     }
@@ -250,6 +250,7 @@ public class GameTests
         Assert.Equal((0.5f, 0), (story.m_shadeImage.color.a, done));
         Host.Frame(0.6f);
         Assert.Equal((1, false, true), (done, Shown(story), GameDataManager.GetOpreationData("Story1")));
+        GameManager.Instance.BackToStart();
         story = Story();
         Host.Frame(0);
         Assert.False(Shown(story));
@@ -264,7 +265,7 @@ public class GameTests
         story.SkipWindows();
         CW().Btn_CWYes();
         Host.Frame(1.1f);
-        Assert.False(Shown(story));
+        Assert.Equal((false, 1), (Shown(story), done));
     }
 
     [Fact]
