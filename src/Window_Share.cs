@@ -15,7 +15,7 @@ public class Window_Share : WindowBase {
         // With m_isGoodGame set the Taptap image is hidden.
         if(UIRoot.Instance.m_isGoodGame)
         {
-            ExtendClass.SetActive(m_taptapImage, false);
+            m_taptapImage.SetActive(false);
         }
     }
 
