@@ -199,7 +199,7 @@ public class Window_CW : WindowBase {
             dic.Add("Get", "评价送金币");
             TalkingDataGA.OnEvent("评价送金币",dic);
 
-            UnityEngine.Application.OpenURL(AppConst.LikeUrl);
+            Application.OpenURL(AppConst.LikeUrl);
             // The reward comes 3 seconds after the link opens, while the store window held in
             // window is still used.
             DelayCallAction.Instance.DelayStart(3,delegate {

@@ -84,7 +84,7 @@ public class Window_Setting : WindowBase {
     {
         SoundManager.Instance.PlayEffect(SoundName.button);
         // Cycles through languages 1 to 7, e.g. 7 goes to 1 and 3 goes to 4.
-        GameDataManager.Language = (GameDataManager.Language) % 7 + 1;
+        GameDataManager.Language = GameDataManager.Language % 7 + 1;
         LanguageManager.Instance.GetLanguageInfo();
         RefreshLanguage();
     }
@@ -120,7 +120,7 @@ public class Window_Setting : WindowBase {
     public void Btn_MoreGame()
     {
         SoundManager.Instance.PlayEffect(SoundName.button);
-        UnityEngine.Application.OpenURL(AppConst.MoreGameUrl);
+        Application.OpenURL(AppConst.MoreGameUrl);
     }
 
     public void Btn_Store()

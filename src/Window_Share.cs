@@ -22,18 +22,18 @@ public class Window_Share : WindowBase {
     public void Btn_Taptap()
     {
         SoundManager.Instance.PlayEffect(SoundName.button);
-        UnityEngine.Application.OpenURL(AppConst.TaptapUrl);
+        Application.OpenURL(AppConst.TaptapUrl);
     }
 
     public void Btn_Weibo()
     {
         SoundManager.Instance.PlayEffect(SoundName.button);
-        UnityEngine.Application.OpenURL(AppConst.weiboUrl);
+        Application.OpenURL(AppConst.weiboUrl);
     }
 
     public void Btn_Comment()
     {
         SoundManager.Instance.PlayEffect(SoundName.button);
-        UnityEngine.Application.OpenURL(AppConst.LikeUrl);
+        Application.OpenURL(AppConst.LikeUrl);
     }
 }
