@@ -80,7 +80,7 @@ public class Window_CW : WindowBase {
         OpenCWOk();
     }
 
-    public void ShowCongratulation(System.Action m_SelectFinishCallBack)
+    public void ShowCongratulation(System.Action SelectFinishCallBack)
     {
         m_CWTitleText.SetText(TextID.CongratulationTitle);
         m_CWContent.SetText(TextID.CongratulationContent);
@@ -95,7 +95,7 @@ public class Window_CW : WindowBase {
         };
         // Order matters: Cancel returns to start then runs the caller's callback, and Yes opens
         // the link then runs the whole Cancel chain too.
-        m_CancelCallback += m_SelectFinishCallBack;
+        m_CancelCallback += SelectFinishCallBack;
         m_YesCallback += m_CancelCallback;
     }
 
@@ -162,8 +162,8 @@ public class Window_CW : WindowBase {
         {
             // Gold, ad count and analytics change only when the ad reports true; other results
             // leave everything as it was.
-            AdManager.Instance.ShowRewardAd(delegate (bool isb) {
-                if (isb)
+            AdManager.Instance.ShowRewardAd(delegate (bool isFinished) {
+                if (isFinished)
                 {
                     GameDataManager.Gold += Num;
                     GameDataManager.AdCount++;
@@ -256,20 +256,20 @@ public class Window_CW : WindowBase {
         };
     }
 
-    public void ConfirmChooseBird(System.Action m_birdBack)
+    public void ConfirmChooseBird(System.Action BirdCallBack)
     {
         m_CWTitleText.SetText(TextID.TipTitle);
         m_CWContent.SetText(TextID.BtnConfirmBird);
         OpenCWYesNo();
-        m_YesCallback = m_birdBack;
+        m_YesCallback = BirdCallBack;
     }
 
-    public void ShowSkipIllustration(System.Action m_SkipCallBack)
+    public void ShowSkipIllustration(System.Action SkipCallBack)
     {
         m_CWTitleText.SetText(TextID.TipTitle);
         m_CWContent.SetText(TextID.BtnBackToSkip);
         OpenCWYesNo();
-        m_YesCallback = m_SkipCallBack;
+        m_YesCallback = SkipCallBack;
     }
 
 }
