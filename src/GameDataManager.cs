@@ -16,7 +16,7 @@ public static class GameDataManager {
             Window_Common window = WindowManager.Instance.GetWindow<Window_Common>(WindowName.Window_Common);
             if (window != null)
             {
-                window.RefreshToalGold();
+                window.RefreshTotalGold();
             }
         }
     }
@@ -26,7 +26,7 @@ public static class GameDataManager {
     public static bool IsOpenSound { get { return PlayerPrefs.GetInt("IsOpenSound", 1) == 1; } set { PlayerPrefs.SetInt("IsOpenSound", value ? 1 : 0); } }
     public static int Language { get { return PlayerPrefs.GetInt("Language", 1); } set { PlayerPrefs.SetInt("Language", value); } }
 
-    public static bool GetOpreationData(string Name)
+    public static bool GetOperationData(string Name)
     {
         return PlayerPrefs.GetInt(Name) == 1;
     }

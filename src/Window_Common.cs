@@ -52,7 +52,7 @@ public class Window_Common : WindowBase {
 
         HideReset();
 
-        RefreshToalGold();
+        RefreshTotalGold();
     }
 
     void Update()
@@ -169,7 +169,7 @@ public class Window_Common : WindowBase {
     /// <summary>
     /// Toggles only the images; the callbacks stay set, unlike HideSkipBtn and HideReset.
     /// </summary>
-    public void BtnSkiipRestActive(bool isActive)
+    public void BtnSkipResetActive(bool isActive)
     {
         m_SkipImage.gameObject.SetActive(isActive);
         m_ResetImage.gameObject.SetActive(isActive);
@@ -199,7 +199,7 @@ public class Window_Common : WindowBase {
         WindowManager.Instance.OpenWindow<Window_Store>(WindowName.Window_Store);
     }
 
-    public void RefreshToalGold()
+    public void RefreshTotalGold()
     {
         m_GoldText.text = GameDataManager.Gold.ToString();
     }

@@ -48,7 +48,7 @@ public class Window_Illustration : MissionPanelBase {
             UIRoot.Instance.ShowTop(m_beginTextId);
         }
         // A story already seen closes at once without the shade fade.
-        if (GameDataManager.GetOpreationData(m_OpreationName))
+        if (GameDataManager.GetOperationData(m_OpreationName))
         {
             isShade = false;
             Close();

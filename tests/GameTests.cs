@@ -83,7 +83,7 @@ public class GameTests
         Window_Common common = Level();
         int resets = 0;
         common.ShowResetBtn(() => resets++);
-        common.BtnSkiipRestActive(false);
+        common.BtnSkipResetActive(false);
         common.Btn_Reset();
         Assert.False(Shown(common.m_ResetImage));
         common.HideReset();
@@ -249,7 +249,7 @@ public class GameTests
         Host.Frame(0.5f);
         Assert.Equal((0.5f, 0), (story.m_shadeImage.color.a, done));
         Host.Frame(0.6f);
-        Assert.Equal((1, false, true), (done, Shown(story), GameDataManager.GetOpreationData("Story1")));
+        Assert.Equal((1, false, true), (done, Shown(story), GameDataManager.GetOperationData("Story1")));
         GameManager.Instance.BackToStart();
         story = Story();
         Host.Frame(0);
